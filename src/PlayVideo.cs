@@ -13,6 +13,7 @@ public class PlayVideo : MonoBehaviour {
 	public float loadSceneAfter = 4f;
 	void Awake(){
 		if (firstLaunch) {
+			firstLaunch = false;
 			Video.gameObject.SetActive (true);
 
 			mainCanvas.SetActive (false);

@@ -139,10 +139,10 @@ public class playerTransform : MonoBehaviour {
 		CowBoy[gameplay.count].gameObject.SetActive (false);
 		Horse.gameObject.SetActive (true);
 		flyingbutton.gameObject.SetActive (true);
-		PlayerOnTank = false;
+		PlayerOnTank = true;
 
 		// Once allcontrols is true again, Update reapplies zones from Flying and PlayerOnTank
-		// every frame. The Show and Hide calls below hold only until the next Update.
+		// every frame, the same zones as the Show and Hide calls below.
 		allcontrols = true;
 		Hero.GetComponent<AttackTriggerC> ().mainModel = Horse;
 		Hero.GetComponent<PlayerMecanimAnimationC> ().animator = horseanim;
@@ -178,7 +178,7 @@ public class playerTransform : MonoBehaviour {
 		Hero.GetComponent<PlayerMecanimAnimationC> ().animator = cowboyanim;
 		flyingbutton.gameObject.SetActive (false);
 		// Update reads this flag from the next frame on to choose the visible zone set.
-		PlayerOnTank = true;
+		PlayerOnTank = false;
 		allcontrols = true;
 
 		playercfpp.GetComponent<TouchController> ().touchZones [0].Show (true);
