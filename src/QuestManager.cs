@@ -29,7 +29,6 @@ public class QuestManager : MonoBehaviour {
 		for (int i = 0; i < Level.Length; i++) {
 			Level [i].SetActive (i == levelno);
 		}
-		nextactivate = 0;
 		time = levelTime [levelno];
 		count = levelno == 10;
 	}
