@@ -57,14 +57,15 @@ public class TakeSelfi : MonoBehaviour {
 		ObjCanvas.gameObject.SetActive (true);
 	}
 	/// <summary>
-	/// Selfie mode hides zone 0 and shows zones 1 and 7. SelfiOff and Start set the opposite state.
+	/// Selfie mode hides zone 0, shows zones 1 and 7 and shows Mobile. SelfiOff and Start set the
+	/// opposite state.
 	/// </summary>
 	void  SelfiOn()
 	{
 		Cfpp.GetComponent<TouchController> ().touchZones [0].Hide (true);
 		Cfpp.GetComponent<TouchController> ().touchZones [1].Show (true);
 		Cfpp.GetComponent<TouchController> ().touchZones [7].Show (true);
-		Mobile.gameObject.SetActive(false);
+		Mobile.gameObject.SetActive(true);
 		Player.GetComponent<Ikscript>().ikActive = true;
 	}
 	void  SelfiOff()

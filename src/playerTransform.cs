@@ -87,13 +87,13 @@ public class playerTransform : MonoBehaviour {
 			playercfpp.GetComponent<TouchController> ().touchZones [7].Show (true);
 			playercfpp.GetComponent<TouchController> ().touchZones [8].Show (true);
 		}
-		// GetButton stays true on every held frame, so a held button starts a new coroutine each
-		// frame; every copy ends in the same final state.
-		if (CFInput.GetButton ("Fire3")) {
+		// GetButton stays true on every held frame; allcontrols is false while a swap runs, so a
+		// held button starts one coroutine, not one each frame.
+		if (CFInput.GetButton ("Fire3") && allcontrols) {
 			StartCoroutine (HorseOn ());
 
 		}
-		if (CFInput.GetButton ("Fire4")) {
+		if (CFInput.GetButton ("Fire4") && allcontrols) {
 			StartCoroutine (CowBoyOn ());
 
 		}
