@@ -88,7 +88,7 @@ public class playerTransform : MonoBehaviour {
 			playercfpp.GetComponent<TouchController> ().touchZones [8].Show (true);
 		}
 		// GetButton stays true on every held frame; allcontrols is false while a swap runs, so a
-		// held button starts one coroutine, not one each frame.
+		// held button starts no new coroutine until the running one ends.
 		if (CFInput.GetButton ("Fire3") && allcontrols) {
 			StartCoroutine (HorseOn ());
 
