@@ -49,27 +49,14 @@ public class ShootWater : MonoBehaviour {
 
 		print ("Water");
 
-		{
+		// Only attackPoint[0] is used.
+		Transform bulletShootout = Instantiate (SkillPrefab, attackPoint [0].transform.position, attackPoint [0].transform.rotation);
+		bulletShootout.GetComponent<BulletStatusC> ().Setting (str, matk, "Player", gameObject);
 
-			{
-				{
-					// Only attackPoint[0] is used.
-					int i = 0;
-
-					{
-
-						Transform bulletShootout = Instantiate (SkillPrefab, attackPoint [i].transform.position, attackPoint [i].transform.rotation);
-						bulletShootout.GetComponent<BulletStatusC> ().Setting (str, matk, "Player", gameObject);
-
-						controls.GetComponent<EasyJoystick> ().speed = new Vector2 (80, 16);
-						// Invoke finds the method by its string name, so renaming it stops attacks
-						// from being re-enabled.
-						Invoke ("allowattackFuncion", 1);
-					}
-				}
-			}
-
-		}
+		controls.GetComponent<EasyJoystick> ().speed = new Vector2 (80, 16);
+		// Invoke finds the method by its string name, so renaming it stops attacks
+		// from being re-enabled.
+		Invoke ("allowattackFuncion", 1);
 	}
 
 
