@@ -14,10 +14,9 @@ public class RespawnEnemy : MonoBehaviour {
 		// Spawns one random enemy at a random point on level 10 each time count is true. Clearing
 		// count limits it to one spawn per signal. Empty arrays make the index throw.
 		if (GetComponent<QuestManager> ().levelno == 10 && GetComponent<QuestManager> ().count) {
-			var enemies = Enemys [Random.Range (0, Enemys.Length)];
+			var enemy = Enemys [Random.Range (0, Enemys.Length)];
 			var point = SpwanPoints [Random.Range (0, SpwanPoints.Length)].transform;
-			var posibility = point.position;
-			var enemy = Instantiate (enemies, posibility, point.rotation);
+			Instantiate (enemy, point.position, point.rotation);
 			GetComponent<QuestManager> ().count = false;
 		}
 	}
