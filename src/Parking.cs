@@ -17,7 +17,7 @@ public class Parking : MonoBehaviour
         QuestM = FindObjectOfType(typeof(QuestManager))as QuestManager;
         // levelno is read once here, so a level change after Start is not seen by the Particle
         // branch.
-        levelno = QuestM.GetComponent<QuestManager>().levelno;
+        levelno = QuestM.levelno;
     }
 
     // Update is called once per frame
@@ -42,10 +42,10 @@ public class Parking : MonoBehaviour
             other.gameObject.SetActive(false);
             // Enables the current level's children one at a time in child order. Once nextactivate
             // reaches childCount, further Particle hits only hide the trigger.
-            if (QuestM.GetComponent<QuestManager>().nextactivate < QuestM.GetComponent<QuestManager>().Level[levelno].transform.childCount)
+            if (QuestM.nextactivate < QuestM.Level[levelno].transform.childCount)
             {
-                QuestM.GetComponent<QuestManager>().Level[levelno].transform.GetChild(QuestM.GetComponent<QuestManager>().nextactivate).gameObject.SetActive(true);
-                QuestM.GetComponent<QuestManager>().nextactivate++;
+                QuestM.Level[levelno].transform.GetChild(QuestM.nextactivate).gameObject.SetActive(true);
+                QuestM.nextactivate++;
             }
         }
     }

@@ -134,7 +134,7 @@ public class PlayerCollisionOtherObjects : MonoBehaviour
         // The Particle branch uses this cached levelno, while the per-level checks read
         // QuestM.levelno on every call.
         QuestM = FindObjectOfType(typeof(QuestManager)) as QuestManager;
-        levelno = QuestM.GetComponent<QuestManager>().levelno;
+        levelno = QuestM.levelno;
     }
 
     // Update is called once per frame
@@ -216,10 +216,10 @@ public class PlayerCollisionOtherObjects : MonoBehaviour
         if (other.gameObject.CompareTag("Particle"))
         {
             other.gameObject.SetActive(false);
-            if (QuestM.GetComponent<QuestManager>().nextactivate < QuestM.GetComponent<QuestManager>().Level[levelno].transform.childCount)
+            if (QuestM.nextactivate < QuestM.Level[levelno].transform.childCount)
             {
-                QuestM.GetComponent<QuestManager>().Level[levelno].transform.GetChild(QuestM.GetComponent<QuestManager>().nextactivate).gameObject.SetActive(true);
-                QuestM.GetComponent<QuestManager>().nextactivate++;
+                QuestM.Level[levelno].transform.GetChild(QuestM.nextactivate).gameObject.SetActive(true);
+                QuestM.nextactivate++;
             }
         }
         if (QuestM.levelno == 0)

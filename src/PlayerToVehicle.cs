@@ -43,7 +43,7 @@ public class PlayerToVehicle : MonoBehaviour
         Hand2Button.gameObject.SetActive(false);
         LockerText.enabled = false;
         // levelno is cached once at Start.
-        levelno = QuestM.GetComponent<QuestManager>().levelno;
+        levelno = QuestM.levelno;
     }
 
     /// <summary>
